@@ -1,0 +1,41 @@
+using HomeShop.Models;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+
+namespace HomeShop.Controllers
+{
+    public class CompanyController : Controller
+    {
+        public ActionResult Home()
+        {
+
+            if (Session["username"] != null)
+            {
+                return View();
+            }
+            else
+            {
+                return Redirect("/homeShop/Home");
+            }
+        }
+        public ActionResult customers()
+        {
+            KREntities db = 
+                new KREntities();
+
+                List<HomeShop.Models.Customer> customers = db.Customers.ToList();
+
+                return View(customers);
+        }
+
+        public ActionResult orders()
+        {
+            KREntities db = new KREntities();
+
+            List<order> ord = db.orders.ToList();
+            return View(ord);
+        }
+    }
+}
