@@ -30,6 +30,7 @@ namespace HomeShop.Controllers
                 db.SaveChanges();
             }
                 Session["username"] = null;
+            Session["cart_count"] = 0;
             return View();
         }
 
@@ -45,7 +46,7 @@ namespace HomeShop.Controllers
 
         public ActionResult contact()
         {
-            return Redirect("~/homeShop/Contact/login_pg");
+            return Redirect("~/Contact/contact");
         }
 
         public ActionResult t_shirts()
