@@ -29,13 +29,14 @@ go /Items/addToCart -d id=1 -d quantity=2 >/dev/null; go /Items/addToCart -d id=
 t "two lines in the cart" "sees 'Cart(2).*cancel/1.*cancel/2' /Cart/mycart"
 t "cancel" "sees 'Cart(1)' /Cart/cancel/2 && db 'select item_id from \"Carts\"' 1"
 t "confirmOrder and contact need a login" "at login_pg /Cart/confirmOrder && at login_pg /Contact/contact"
+J=$(mktemp) go /Items/addToCart -d id=2 -d quantity=5 >/dev/null  # another visitor's cart
 login ann pw
-t "Customer/Home gives the cart to the customer" "db 'select c_id from \"Carts\"' 1"
-t "order stored, cart emptied" "at Items/t_shirts /Cart/confirmOrder && db 'select c_id,item_id,price,quantity,total from orders' '1|1|12|2|24' && db 'select count(*) from \"Carts\"' 0"
+t "Customer/Home gives the cart to the customer" "db 'select item_id from \"Carts\" where c_id=1' 1"
+t "order stored, cart emptied" "at Items/t_shirts /Cart/confirmOrder && db 'select c_id,item_id,price,quantity,total from orders' '1|1|12|2|24' && db 'select count(*) from \"Carts\"' 1"
 t "customer profile" "sees '<td>Ann</td>.*<td>ann@x</td>' /Customer/profile"
 t "message stored" "at Contact/contact /Contact/sendmsg -d message=Hi && db 'select c_id,message from \"Contacts\"' '1|Hi'"
 go /Items/addToCart -d id=1 -d quantity=1 >/dev/null
-t "homeShop/Home empties the cart" "sees 'Cart(0)' /homeShop/Home && db 'select count(*) from \"Carts\"' 0"
+t "homeShop/Home empties the cart" "sees 'Cart(0)' /homeShop/Home && db 'select count(*) from \"Carts\"' 1"
 t "Company/Home needs a login" "at homeShop/Home /Company/Home"
 login company company
 t "company sees orders and customers" "sees '<td>1</td><td>1</td><td>12</td><td>2</td><td>24</td>' /Company/orders && sees '<td>Ann</td>' /Company/customers"

@@ -12,14 +12,14 @@ namespace HomeShop.Controllers
         
         public ActionResult mycart()
         {
-            List<Cart> cart = db.Carts.ToList();
+            List<Cart> cart = db.Carts.Where(x => x.session == Session.SessionID).ToList();
 
             return View(cart);
         }
 
         public ActionResult confirmOrder()
         {
-            List<Cart> cart = db.Carts.ToList();
+            List<Cart> cart = db.Carts.Where(x => x.session == Session.SessionID).ToList();
 
             if (Session["username"] == null)
                 return Redirect("/homeShop/login_pg");

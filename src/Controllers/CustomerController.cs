@@ -16,7 +16,7 @@ namespace HomeShop.Controllers
 
             if (Session["username"] != null)
             {
-                List<Cart> cart = db.Carts.ToList();
+                List<Cart> cart = db.Carts.Where(x => x.session == Session.SessionID).ToList();
                 foreach (Cart c in cart)
                 {
                     c.c_id = db.Logins.Where(y => y.username == s).SelectMany(z => z.Customers).First().Id;

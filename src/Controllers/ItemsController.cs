@@ -22,7 +22,7 @@ namespace HomeShop.Controllers
         public ActionResult addToCart(int id, int quantity)
         {
             Item i = db.Items.Find(id);
-            db.Carts.Add(new Cart { item_id = i.Id, price = i.price, quantity = quantity });
+            db.Carts.Add(new Cart { item_id = i.Id, price = i.price, quantity = quantity, session = Session.SessionID });
             db.SaveChanges();
 
             Session["cart_count"] = ((Session["cart_count"] as int?) ?? 0) + 1;

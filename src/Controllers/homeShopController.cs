@@ -23,7 +23,7 @@ namespace HomeShop.Controllers
 
         public ActionResult Home()
         {
-            List<Cart> cart = db.Carts.ToList();
+            List<Cart> cart = db.Carts.Where(x => x.session == Session.SessionID).ToList();
             foreach (Cart c in cart)
             {
                 db.Carts.Remove(c);

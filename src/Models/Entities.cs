@@ -53,6 +53,7 @@ namespace HomeShop.Models
         public int item_id { get; set; }
         public decimal price { get; set; }
         public int quantity { get; set; }
+        public string session { get; set; }
         [ForeignKey("item_id")]
         public virtual Item Item { get; set; }
     }
