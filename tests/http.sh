@@ -13,7 +13,7 @@ t "account created" "at Customer/Home /homeShop/ActivateAccount -d name=Ann -d e
 t "customer logs in" "login ann pw Customer/Home && db 'select role from \"Logins\" where \"Id\"=3' 3"
 t "checkUsername" "sees true '/homeShop/checkUsername?u_name=ann' && sees false '/homeShop/checkUsername?u_name=bob'"
 go /Admin/logout >/dev/null
-t "Admin/Home needs a login" "at homeShop/Home /Admin/Home"
+t "Admin/Home and addItem need a login" "at homeShop/Home /Admin/Home && at homeShop/Home /Admin/addItem -d Name=X && db 'select count(*) from \"Items\"' 0"
 login admin admin
 t "admin profile" "sees '<td>Admin</td>.*<td>admin@homeshop.local</td>.*<td>5550100</td>' /Admin/profile"
 for f in Name:name=Boss Email:email=b@x Phn:phone=42 Name:name= Email:email= Phn:phone= U_name:username= Pass:password=; do go /Admin/update${f%%:*} -d ${f#*:} >/dev/null; done
@@ -37,7 +37,7 @@ t "customer profile" "sees '<td>Ann</td>.*<td>ann@x</td>' /Customer/profile"
 t "message stored" "at Contact/contact /Contact/sendmsg -d message=Hi && db 'select c_id,message from \"Contacts\"' '1|Hi'"
 go /Items/addToCart -d id=1 -d quantity=1 >/dev/null
 t "homeShop/Home empties the cart" "sees 'Cart(0)' /homeShop/Home && db 'select count(*) from \"Carts\"' 1"
-t "Company/Home needs a login" "at homeShop/Home /Company/Home"
+t "Company pages need a login" "at homeShop/Home /Company/Home && at homeShop/Home /Company/orders"
 login company company
 t "company sees orders and customers" "sees '<td>1</td><td>1</td><td>12</td><td>2</td><td>24</td>' /Company/orders && sees '<td>Ann</td>' /Company/customers"
 echo "$pass passed, $fail failed"

@@ -131,6 +131,9 @@ namespace HomeShop.Controllers
 
         public ActionResult updateItem(Item i)
         {
+            if (!db.hasRole(Session["username"] as string, 1))
+                return Redirect("/homeShop/Home");
+
             List<Item> items = db.Items.Where(x => x.Id == i.Id).ToList();
             if (items.Count > 0)
             {
@@ -149,6 +152,9 @@ namespace HomeShop.Controllers
 
         public ActionResult addItem(Item i)
         {
+            if (!db.hasRole(Session["username"] as string, 1))
+                return Redirect("/homeShop/Home");
+
             db.Items.Add(i);
             db.SaveChanges();
             return RedirectToAction("add");
@@ -156,6 +162,9 @@ namespace HomeShop.Controllers
 
         public ActionResult deleteItem(Item i)
         {
+            if (!db.hasRole(Session["username"] as string, 1))
+                return Redirect("/homeShop/Home");
+
             List<Item> items = db.Items.Where(x => x.Id == i.Id).ToList();
             if (items.Count > 0)
             {

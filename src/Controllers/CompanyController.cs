@@ -24,6 +24,8 @@ namespace HomeShop.Controllers
         {
             KREntities db = 
                 new KREntities();
+            if (!db.hasRole(Session["username"] as string, 2))
+                return Redirect("/homeShop/Home");
 
                 List<HomeShop.Models.Customer> customers = db.Customers.ToList();
 
@@ -33,6 +35,8 @@ namespace HomeShop.Controllers
         public ActionResult orders()
         {
             KREntities db = new KREntities();
+            if (!db.hasRole(Session["username"] as string, 2))
+                return Redirect("/homeShop/Home");
 
             List<order> ord = db.orders.ToList();
             return View(ord);

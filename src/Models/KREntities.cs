@@ -1,4 +1,5 @@
 using System.Configuration;
+using System.Linq;
 using Microsoft.EntityFrameworkCore;
 
 namespace HomeShop.Models
@@ -16,6 +17,11 @@ namespace HomeShop.Models
         protected override void OnConfiguring(DbContextOptionsBuilder options)
         {
             options.UseNpgsql(ConfigurationManager.ConnectionStrings["KREntities"].ConnectionString);
+        }
+
+        public bool hasRole(string username, int role)
+        {
+            return Logins.Any(x => x.username == username && x.role == role);
         }
 
         // role: 1 admin, 2 company, 3 customer; new logins start after the seeded ones
