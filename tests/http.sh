@@ -15,11 +15,12 @@ t "checkUsername" "sees true '/homeShop/checkUsername?u_name=ann' && sees false 
 go /Admin/logout >/dev/null
 t "Admin/Home and addItem need a login" "at homeShop/Home /Admin/Home && at homeShop/Home /Admin/addItem -d Name=X && db 'select count(*) from \"Items\"' 0"
 login admin admin
+V=__RequestVerificationToken=$(go /Admin/settings | grep -o 'Token" type="hidden" value="[^"]*' | cut -d'"' -f5)
 t "admin profile" "sees '<td>Admin</td>.*<td>admin@homeshop.local</td>.*<td>5550100</td>' /Admin/profile"
-for f in Name:name=Boss Email:email=b@x Phn:phone=42 Name:name= Email:email= Phn:phone= U_name:username= Pass:password=; do go /Admin/update${f%%:*} -d ${f#*:} >/dev/null; done
+for f in Name:name=Boss Email:email=b@x Phn:phone=42 Name:name= Email:email= Phn:phone= U_name:username= Pass:password=; do go /Admin/update${f%%:*} -d ${f#*:} -d $V >/dev/null; done
 t "settings; empty values change nothing" "sees '<td>Boss</td>.*<td>admin</td>.*<td>b@x</td>.*<td>42</td>' /Admin/settings && login admin admin"
-go /Admin/updateU_name -d username=root >/dev/null; go /Admin/updatePass -d password=pw2 >/dev/null
-t "new username and password" "login root pw2 Admin/Home"
+go /Admin/updateU_name -d username=root >/dev/null; go /Admin/updatePass -d password=pw2 -d $V >/dev/null; go /Admin/updatePass -d password=pw3 >/dev/null
+t "new username and password, not without the form's token" "login root pw2 Admin/Home"
 for i in Tee:t_shirts Apron:cut_sew Cap:cut_sew; do go /Admin/addItem -d Name=${i%:*} -d Image=/x.png -d price=5 -d quantity=9 -d category=${i#*:} >/dev/null; done
 go /Admin/updateItem -d Id=1 -d Name=Polo -d Image=/p.png -d price=12 -d quantity=3 -d category=t_shirts >/dev/null
 go /Admin/deleteItem -d Id=3 >/dev/null

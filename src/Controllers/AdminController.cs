@@ -76,6 +76,7 @@ namespace HomeShop.Controllers
             return RedirectToAction("settings");
         }
 
+        [ValidateAntiForgeryToken]
         public ActionResult updatePass(Login a)
         {
             if (a.password == null || a.password == "")
