@@ -18,6 +18,9 @@ namespace HomeShop.Controllers
 
         public ActionResult sendmsg(Contact c)
         {
+            if (Session["username"] == null)
+                return Redirect("~/homeShop/login_pg");
+
             KREntities db = new KREntities();
             string uname = Session["username"] as string;
             Customer cust = db.Logins.Where(x => x.username == uname).SelectMany(x => x.Customers).First();
