@@ -22,14 +22,13 @@ namespace HomeShop.Controllers
         }
         public ActionResult customers()
         {
-            KREntities db = 
-                new KREntities();
+            KREntities db = new KREntities();
             if (!db.hasRole(Session["username"] as string, 2))
                 return Redirect("/homeShop/Home");
 
-                List<HomeShop.Models.Customer> customers = db.Customers.ToList();
+            List<Customer> customers = db.Customers.ToList();
 
-                return View(customers);
+            return View(customers);
         }
 
         public ActionResult orders()

@@ -29,7 +29,7 @@ namespace HomeShop.Controllers
                 db.Carts.Remove(c);
                 db.SaveChanges();
             }
-                Session["username"] = null;
+            Session["username"] = null;
             Session["cart_count"] = 0;
             return View();
         }
@@ -87,11 +87,11 @@ namespace HomeShop.Controllers
                 Session["username"] = login.username;
 
                 if (check == 1) { return Redirect("~/Admin/Home"); }
-                    else if(check == 2) { return Redirect("~/Company/Home"); }
-                    else if (check == 3) { return Redirect("~/Customer/Home"); }
+                else if (check == 2) { return Redirect("~/Company/Home"); }
+                else if (check == 3) { return Redirect("~/Customer/Home"); }
             }
 
-           return Redirect("~/homeShop/invalid_login");
+            return Redirect("~/homeShop/invalid_login");
         }
     }
 }
