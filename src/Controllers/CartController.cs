@@ -63,8 +63,7 @@ namespace HomeShop.Controllers
             db.Carts.Remove(cart);
             db.SaveChanges();
 
-            int count = (int)Session["cart_count"];
-            Session["cart_count"] = count - 1;
+            Session["cart_count"] = (int)Session["cart_count"] - 1;
 
             return RedirectToAction("mycart");
 
